@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class Recycler : MonoBehaviour {
+	
+	public bool showIntertitialOnLeave = false;
+
+	public void OnTargetLost()
+	{
+	}
+}
