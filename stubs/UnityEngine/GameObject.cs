@@ -91,10 +91,33 @@ namespace UnityEngine {
 		public Component AddComponent(Type _type) {
 			Component c = (Component)Activator.CreateInstance(_type, true);
 			Attach(c);
+			FillSerializedFields(c);
 			if (c is MonoBehaviour) {
 				((MonoBehaviour)c).Sync();
 			}
 			return c;
+		}
+
+		/// <summary>
+		/// As the engine's serializer does, a new script's serialized fields of plain types are never null: strings,
+		/// lists, arrays and serializable classes start empty.
+		/// </summary>
+		private static void FillSerializedFields(Component _c) {
+			for (Type t = _c.GetType(); t != typeof(MonoBehaviour) && t != null; t = t.BaseType) {
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
+					Type ft = f.FieldType;
+					if (f.GetValue(_c) != null || !(f.IsPublic || f.IsDefined(typeof(SerializeField), false)) || typeof(Object).IsAssignableFrom(ft)) {
+						continue;
+					}
+					if (ft == typeof(string)) {
+						f.SetValue(_c, "");
+					} else if (ft.IsArray) {
+						f.SetValue(_c, Array.CreateInstance(ft.GetElementType(), 0));
+					} else if ((ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) || (ft.IsClass && ft.IsSerializable && ft.GetConstructor(Type.EmptyTypes) != null)) {
+						f.SetValue(_c, Activator.CreateInstance(ft));
+					}
+				}
+			}
 		}
 
 		public T GetComponent<T>() {

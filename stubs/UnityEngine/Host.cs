@@ -90,7 +90,7 @@ namespace UnityEngine {
 			if (_value is Array) {
 				return ((Array)_value).Clone();
 			}
-			if (_value is ICollection && _value.GetType().IsGenericType) {
+			if (_value != null && _value.GetType().IsGenericType && _value.GetType().Namespace == "System.Collections.Generic") {
 				return Activator.CreateInstance(_value.GetType(), _value);
 			}
 			return _value;
@@ -328,7 +328,16 @@ namespace UnityEngine {
 			object[] args = new object[ps.Length];
 			if (ps.Length == 1) {
 				Type pt = ps[0].ParameterType;
-				args[0] = _value == null || pt.IsInstanceOfType(_value) ? _value : Convert.ChangeType(_value, pt, System.Globalization.CultureInfo.InvariantCulture);
+				if (_value == null || pt.IsInstanceOfType(_value)) {
+					args[0] = _value;
+				} else if (pt == typeof(GameObject) && _value is string) {
+					args[0] = GameObject.Find((string)_value);
+				} else if (_value is IConvertible && typeof(IConvertible).IsAssignableFrom(pt)) {
+					args[0] = Convert.ChangeType(_value, pt, System.Globalization.CultureInfo.InvariantCulture);
+				} else {
+					Debug.LogError("SendMessage " + _method + ": a " + _value.GetType().Name + " does not fit " + pt.Name);
+					return true;
+				}
 				if (args[0] == null && pt.IsValueType) {
 					args[0] = Activator.CreateInstance(pt);
 				}
