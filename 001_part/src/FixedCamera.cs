@@ -4,6 +4,8 @@ using UnityEngine;
 public class FixedCamera : MonoBehaviour {
 	public void Activate(FixedCameraTransition _transition) {
 		switch (_transition) {
+			case FixedCameraTransition.Smooth:
+			case FixedCameraTransition.AnimateNatural:
 			case FixedCameraTransition.Fade: {
 				CameraControl.GetInstance().SetTarget(gameObject);
 				break;
@@ -21,6 +23,8 @@ public class FixedCamera : MonoBehaviour {
 	/// </summary>
 	public void Deactivate(FixedCameraTransition _transition) {
 		switch (_transition) {
+			case FixedCameraTransition.Smooth:
+			case FixedCameraTransition.AnimateNatural:
 			case FixedCameraTransition.Fade: {
 				CameraControl.GetInstance().Overview();
 				break;

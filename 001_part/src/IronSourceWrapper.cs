@@ -31,8 +31,13 @@ public class IronSourceWrapper : MonoBehaviour {
     {
 		DebugLog("Start", false);
 
-		// Only rewarded video events are subscribed; the interstitial handlers below are never
-		// registered here.
+		IronSourceEvents.onInterstitialAdReadyEvent += InterstitialAdReadyEvent;
+		IronSourceEvents.onInterstitialAdLoadFailedEvent += InterstitialAdLoadFailedEvent;
+		IronSourceEvents.onInterstitialAdShowSucceededEvent += InterstitialAdShowSucceededEvent;
+		IronSourceEvents.onInterstitialAdShowFailedEvent += InterstitialAdShowFailedEvent;
+		IronSourceEvents.onInterstitialAdClickedEvent += InterstitialAdClickedEvent;
+		IronSourceEvents.onInterstitialAdOpenedEvent += InterstitialAdOpenedEvent;
+		IronSourceEvents.onInterstitialAdClosedEvent += InterstitialAdClosedEvent;
 		IronSourceEvents.onRewardedVideoAdOpenedEvent += RewardedVideoAdOpenedEvent;
 		IronSourceEvents.onRewardedVideoAdClosedEvent += RewardedVideoAdClosedEvent;
 		IronSourceEvents.onRewardedVideoAvailabilityChangedEvent += RewardedVideoAvailabilityChangedEvent;

@@ -1,0 +1,5 @@
+public enum AchievementState {
+	Default,
+	Fulfilled,
+	Completed
+}

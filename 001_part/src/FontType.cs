@@ -1,0 +1,5 @@
+public enum FontType {
+	std,
+	bold,
+	counter
+}

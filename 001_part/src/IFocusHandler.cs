@@ -1,0 +1,6 @@
+/// <summary>
+/// anything that asks the FocusManager for the focus
+/// </summary>
+public interface IFocusHandler {
+	void OnGetFocus();
+}
