@@ -43,9 +43,11 @@ public class DecorationPopup : AdScrollableList, IPurchasableListPopup
 	{
 		// buy
 		SaveData save = Game.GetSaveData();
-		// Buy may return without buying, but stars are taken here regardless.
+		// Buy may return without buying; the price is taken only when the item's bit got set.
+		int bitmaskBefore = save.decoBitmask;
 		DecorationManager.Buy(_item);
-		save.stars -= _item.price;
+		if (save.decoBitmask != bitmaskBefore)
+			save.stars -= _item.price;
 		
 		Game.Save();
 		

@@ -65,7 +65,7 @@ public class Game : MonoBehaviour {
 
 		// options menu
 		OptionsMenu.Init(new OptionsMenu.StandardDelegate(this.PlayClickSound));
-		OptionsMenu.SetState(OptionsMenu.State.MainMenu);
+		OptionsMenu.SetState(OptionsMenu.State.start);
 
 		// Purchase and unlock handlers are added with +=, while visibility and localisation are
 		// assigned, replacing any earlier handler.
@@ -135,7 +135,7 @@ public class Game : MonoBehaviour {
 	public static void StartPlaying() {
 
 		instance.menuController.ShowPopup(PopupType.LoadAndSave);
-		OptionsMenu.SetState(OptionsMenu.State.Hidden);
+		OptionsMenu.SetState(OptionsMenu.State.hide);
 		Store.IngameStoreUI.ShowStartButton(false);
 		// Must run before ApplySaveData below, which restores what the reset cleared.
 		ResetScene();
@@ -192,7 +192,7 @@ public class Game : MonoBehaviour {
 
 		Store.IngameStoreUI.ShowStartButton(true);
 
-		OptionsMenu.SetState(OptionsMenu.State.MainMenu);
+		OptionsMenu.SetState(OptionsMenu.State.start);
 	}
 
 	public static void SetShelfsEnabled(bool _enabled) {
@@ -337,7 +337,7 @@ public class Game : MonoBehaviour {
 			StartCoroutine(DelayedUnhideUI(0.0f, _visible));
 			if (GetMenuController().isIngame == false) {
 				Store.IngameStoreUI.ShowStartButton(true);
-				OptionsMenu.SetState(OptionsMenu.State.MainMenu);
+				OptionsMenu.SetState(OptionsMenu.State.start);
 			}
 		}
 	}

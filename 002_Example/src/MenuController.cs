@@ -200,11 +200,11 @@ public class MenuController : MonoBehaviour {
                 // reset start button
                 Store.IngameStoreUI.LockStartButton(false);
                 Store.IngameStoreUI.ShowStartButton(true);
-                OptionsMenu.SetState(OptionsMenu.State.MainMenu);
+                OptionsMenu.SetState(OptionsMenu.State.start);
             } else {
                 // hide start game button
                 Store.IngameStoreUI.ShowStartButton(false);
-                OptionsMenu.SetState(OptionsMenu.State.Hidden);
+                OptionsMenu.SetState(OptionsMenu.State.hide);
                 // hide crosspromo
                 CrossPromoWrapper.Show(false);
             }

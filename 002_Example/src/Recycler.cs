@@ -6,5 +6,7 @@ public class Recycler : MonoBehaviour {
 
 	public void OnTargetLost()
 	{
+		if (showIntertitialOnLeave)
+			IronSourceWrapper.ShowIntertitial();
 	}
 }
