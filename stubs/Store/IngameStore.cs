@@ -36,6 +36,17 @@ namespace Store {
 			return purchased.Contains(_productId);
 		}
 
+		/// <summary>
+		/// The store's own buttons: close it, or try to buy a product (never paid).
+		/// </summary>
+		void Close() {
+			IngameStoreUI.Hide();
+		}
+
+		void Buy(string _productId) {
+			IngameStoreUI.Buy(_productId);
+		}
+
 		public static void NotifyIAPs(bool _notify) {
 			Debug.Log("IngameStore: NotifyIAPs " + _notify);
 		}
