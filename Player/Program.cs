@@ -7,6 +7,7 @@ using System.IO;
 /// </summary>
 public static class Program {
 	public static int Main(string[] _args) {
+		System.Globalization.CultureInfo.CurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
 		string data = Environment.GetEnvironmentVariable("PLAYER_DATA");
 		if (string.IsNullOrEmpty(data)) {
 			data = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "player-data");

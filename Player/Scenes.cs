@@ -78,11 +78,12 @@ public static class Scenes {
 		return s;
 	}
 
-	private static void Badge<T>(string _name, Transform _parent) where T : ReadCounter {
+	private static T Badge<T>(string _name, Transform _parent) where T : ReadCounter {
 		UITexture bg = Ui<UITexture>(_name, _parent, 90, 60, 30, 30);
 		T counter = bg.gameObject.AddComponent<T>();
 		counter.bg = bg;
 		counter.txt = Text(_name + "Count", bg.transform, 5, 0, "");
+		return counter;
 	}
 
 	// -------------------------------------------------------------------------- scene 0: launch
@@ -202,7 +203,9 @@ public static class Scenes {
 
 		GameObject dayObj = Obj("DayCycle", null, 0, 0, 9);
 		DayCycle dayCycle = dayObj.AddComponent<DayCycle>();
-		dayCycle.endDayTrigger = Clickable(Obj("EndDayTrigger", dayObj.transform), 1);
+		// the collider right under the day cycle, so that a tap reaches DayCycle.OnUserClick
+		dayCycle.endDayTrigger = Clickable(dayObj, 1);
+		dayCycle.endDayTrigger.name = "EndDayTrigger";
 		GameObject tutorialObj = Obj("Tutorial");
 		PetworldTutorial tutorial = tutorialObj.AddComponent<PetworldTutorial>();
 
@@ -230,7 +233,8 @@ public static class Scenes {
 		portrait.gameObject.AddComponent<NpcManager>().wishText = Text("NpcWish", portrait.transform, 0, -30, "");
 		UIButton video = Button("VideoButton", ingame, 880, 480, 120, 80, "OnUpdateMenu");
 		video.gameObject.AddComponent<StayInactive>();
-		Badge<AchievementReadCounter>("AchievementBadge", Button("AchievementButton", ingame, 880, 20, 120, 80, "OnUpdateMenu").transform);
+		// nothing else updates the achievements' states, so the badge does it before it counts
+		Badge<AchievementReadCounter>("AchievementBadge", Button("AchievementButton", ingame, 880, 20, 120, 80, "OnUpdateMenu").transform).updateAchievementsWhenUpdatingCount = true;
 		Badge<DecoReadCounter>("DecoBadge", Button("DecoShopButton", ingame, 750, 20, 120, 80, "OnUpdateMenu").transform);
 		IngameStoreButton storeButton = Button("ShopButton", ingame, 620, 20, 120, 80, "OnUpdateMenu").gameObject.AddComponent<IngameStoreButton>();
 		UITextField stars = Text("StarsText", ingame, 462, 720, "");
@@ -349,7 +353,8 @@ public static class Scenes {
 		Popup popup = panel.gameObject.AddComponent<Popup>();
 		popup.type = _type;
 		popup.pauseOnOpen = _type != PopupType.MainMenu && _type != PopupType.LoadAndSave;
-		popup.hideIngameMenuWhenOpen = _type != PopupType.Notify && _type != PopupType.NotifyLowStars;
+		// the menu's popups leave the in-game menu alone: the load popup closes after a loaded game's news has hidden it
+		popup.hideIngameMenuWhenOpen = _type != PopupType.Notify && _type != PopupType.NotifyLowStars && _type != PopupType.MainMenu && _type != PopupType.LoadAndSave;
 		Transform t = panel.transform;
 		Text("Text", t, 40, 540, _type == PopupType.MainMenu ? "Animal shelter" : "");
 		switch (_type) {

@@ -49,8 +49,9 @@ public class Session {
 		}
 		switch (w[0]) {
 		case "tap":
-			if (w.Length == 3) {
-				Tap(new Vector2(F(w[1]), F(w[2])));
+			float x, y;
+			if (w.Length == 3 && float.TryParse(w[1], NumberStyles.Float, CultureInfo.InvariantCulture, out x) && float.TryParse(w[2], NumberStyles.Float, CultureInfo.InvariantCulture, out y)) {
+				Tap(new Vector2(x, y));
 			} else {
 				Vector2? p = Locate(_line.Trim().Substring(4).Trim());
 				if (p == null) {

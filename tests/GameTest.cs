@@ -41,7 +41,9 @@ public abstract class GameTest : IDisposable {
 
 	public void Dispose() {
 		int exceptions = Host.exceptions;
-		Directory.Delete(data, true);
+		if (Directory.Exists(data)) {
+			Directory.Delete(data, true);
+		}
 		Assert.Equal(0, exceptions);
 	}
 }

@@ -78,9 +78,10 @@ public class OptionsMenuUI : MonoBehaviour
 	{
 		state = _state;
 
-		// Button and version label are only visible in the start state; in full and hide the
-		// Update slide-out runs instead.
-		objStartButton.SetActive(state == OptionsMenu.State.start);
+		// The version label is only visible in the start state; the button is switched on for it, and
+		// in full and hide the Update slide-out runs and switches it off at its end.
+		if (state == OptionsMenu.State.start)
+			objStartButton.SetActive(true);
 		objVersion.SetActive(state == OptionsMenu.State.start);
 	}
 }

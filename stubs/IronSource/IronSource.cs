@@ -5,7 +5,7 @@ using UnityEngine;
 using static IronSourceEvents;
 
 /// <summary>
-/// Ads get ready a frame after init / loadInterstitial; a shown ad raises the SDK's events one per later frame.
+/// Ads get ready a frame after init / loadInterstitial (which fails while offline); a shown ad raises the SDK's events one per later frame.
 /// </summary>
 public class IronSource {
 	public static IronSource Agent { get; } = new IronSource();
@@ -50,7 +50,13 @@ public class IronSource {
 	}
 
 	public void loadInterstitial() {
-		Raise("interstitial ready", () => {
+		pending.Enqueue(() => {
+			if (Application.internetReachability == NetworkReachability.NotReachable) {
+				Debug.Log("IronSource: interstitial load failed");
+				onInterstitialAdLoadFailedEvent?.Invoke(new IronSourceError(520, "No internet connection"));
+				return;
+			}
+			Debug.Log("IronSource: interstitial ready");
 			interstitialReady = true;
 			onInterstitialAdReadyEvent?.Invoke();
 		});

@@ -147,7 +147,7 @@ namespace UnityEngine {
 		}
 
 		/// <summary>
-		/// One frame: Start, Update, coroutines, LateUpdate, OnGUI, end-of-frame coroutines, destroys, scene change.
+		/// One frame: Start, Update, coroutines, LateUpdate, OnGUI, destroys, end-of-frame coroutines, scene change.
 		/// </summary>
 		public static void Frame() {
 			Time.Advance();
@@ -168,13 +168,14 @@ namespace UnityEngine {
 					Invoke(mb, "OnGUI", null, false);
 				}
 			}
-			ResumeCoroutines(true);
-			Input.EndFrame();
+			// destroys take effect after the update loop, before WaitForEndOfFrame coroutines (as in the engine)
 			foreach (Object o in destroyQueue.ToArray()) {
 				DestroyNow(o);
 			}
 			destroyQueue.Clear();
 			objects.RemoveAll(go => go.destroyed);
+			ResumeCoroutines(true);
+			Input.EndFrame();
 			if (pendingScene >= 0) {
 				LoadScene(pendingScene);
 			}
