@@ -77,10 +77,6 @@ namespace UnityEngine {
 				}
 			}
 		}
-
-		public bool isActiveAndEnabled {
-			get { return enabledField && gameObject.activeInHierarchy; }
-		}
 	}
 
 	public class Coroutine {
@@ -134,10 +130,6 @@ namespace UnityEngine {
 			return c;
 		}
 
-		public void StopCoroutine(Coroutine _c) {
-			Host.coroutines.Remove(_c);
-		}
-
 		public void StopAllCoroutines() {
 			Host.coroutines.RemoveAll(c => c.owner == this);
 		}
@@ -153,7 +145,6 @@ namespace UnityEngine {
 
 		public Vector3 localPosition;
 		public Quaternion localRotation = Quaternion.identity;
-		public Vector3 localScale = Vector3.one;
 
 		public Vector3 position {
 			get { return parentField == null ? localPosition : parentField.position + parentField.rotation * localPosition; }
@@ -168,15 +159,6 @@ namespace UnityEngine {
 		public Vector3 eulerAngles {
 			get { return rotation.eulerAngles; }
 			set { rotation = Quaternion.Euler(value); }
-		}
-
-		public Vector3 localEulerAngles {
-			get { return localRotation.eulerAngles; }
-			set { localRotation = Quaternion.Euler(value); }
-		}
-
-		public Vector3 forward {
-			get { return rotation * Vector3.forward; }
 		}
 
 		/// <summary>
@@ -214,15 +196,6 @@ namespace UnityEngine {
 
 		public Transform GetChild(int _index) {
 			return children[_index];
-		}
-
-		public Transform Find(string _name) {
-			foreach (Transform child in children) {
-				if (child.name == _name) {
-					return child;
-				}
-			}
-			return null;
 		}
 
 		/// <summary>

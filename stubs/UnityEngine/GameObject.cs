@@ -16,7 +16,6 @@ namespace UnityEngine {
 		private bool active = true;
 
 		public int layer;
-		public string tag = "Untagged";
 		public Transform transform { get; private set; }
 
 		public GameObject() : this("New Game Object") {

@@ -42,19 +42,13 @@ namespace UnityEngine {
 			z = _z;
 		}
 
-		public Vector3(float _x, float _y) : this(_x, _y, 0) {
-		}
-
 		public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
 		public static Vector3 one { get { return new Vector3(1, 1, 1); } }
-		public static Vector3 forward { get { return new Vector3(0, 0, 1); } }
-		public static Vector3 up { get { return new Vector3(0, 1, 0); } }
 		public float sqrMagnitude { get { return x * x + y * y + z * z; } }
 		public float magnitude { get { return Mathf.Sqrt(sqrMagnitude); } }
 		public Vector3 normalized { get { float m = magnitude; return m > 1e-5f ? this / m : zero; } }
 
 		public static float Distance(Vector3 _a, Vector3 _b) { return (_a - _b).magnitude; }
-		public static float Dot(Vector3 _a, Vector3 _b) { return _a.x * _b.x + _a.y * _b.y + _a.z * _b.z; }
 
 		public static Vector3 Lerp(Vector3 _a, Vector3 _b, float _t) {
 			_t = Mathf.Clamp01(_t);
@@ -167,8 +161,6 @@ namespace UnityEngine {
 		public static int Min(int _a, int _b) { return Math.Min(_a, _b); }
 		public static float Pow(float _f, float _p) { return (float)Math.Pow(_f, _p); }
 		public static float Sqrt(float _f) { return (float)Math.Sqrt(_f); }
-		public static float Lerp(float _a, float _b, float _t) { return _a + (_b - _a) * Clamp01(_t); }
-		public static int RoundToInt(float _f) { return (int)Math.Round(_f); }
 	}
 
 	public struct Color {
@@ -185,7 +177,6 @@ namespace UnityEngine {
 		}
 
 		public static Color white { get { return new Color(1, 1, 1, 1); } }
-		public static Color black { get { return new Color(0, 0, 0, 1); } }
 
 		public static Color Lerp(Color _a, Color _b, float _t) {
 			_t = Mathf.Clamp01(_t);
@@ -212,10 +203,6 @@ namespace UnityEngine {
 
 		public bool Contains(Vector2 _point) {
 			return _point.x >= x && _point.x < x + width && _point.y >= y && _point.y < y + height;
-		}
-
-		public bool Contains(Vector3 _point) {
-			return Contains((Vector2)_point);
 		}
 
 		public override string ToString() { return "(x:" + x.ToString("F0") + ", y:" + y.ToString("F0") + ", width:" + width.ToString("F0") + ", height:" + height.ToString("F0") + ")"; }

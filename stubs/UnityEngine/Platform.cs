@@ -31,10 +31,7 @@ namespace UnityEngine {
 
 	public enum KeyCode {
 		None = 0,
-		Backspace = 8,
-		Return = 13,
 		Escape = 27,
-		Space = 32,
 		Menu = 319
 	}
 
@@ -53,14 +50,12 @@ namespace UnityEngine {
 		public static string persistentDataPath = Path.GetTempPath();
 		public static NetworkReachability internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 		public static int targetFrameRate = -1;
-		public static string lastOpenedUrl;
 
 		public static string dataPath {
 			get { return AppContext.BaseDirectory; }
 		}
 
 		public static void OpenURL(string _url) {
-			lastOpenedUrl = _url;
 			Debug.Log("[Application] open URL: " + _url);
 		}
 
@@ -207,10 +202,6 @@ namespace UnityEngine {
 
 		public static Vector3 mousePosition { get; private set; }
 		public static Touch[] touches = new Touch[0];
-
-		public static int touchCount {
-			get { return touches.Length; }
-		}
 
 		internal static void BeginFrame() {
 			mousePosition = pendingMouse;

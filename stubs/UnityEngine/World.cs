@@ -151,10 +151,6 @@ namespace UnityEngine {
 			births.RemoveAll(t => Time.time - t >= lifetime);
 			return births.Count > 0;
 		}
-
-		public int particleCount {
-			get { IsAlive(); return births.Count; }
-		}
 	}
 
 	public class AudioClip : Object {
