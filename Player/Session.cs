@@ -133,7 +133,8 @@ public class Session {
 	private void Pinch(float _delta) {
 		Vector2 c = new Vector2(UnityEngine.Screen.width / 2, UnityEngine.Screen.height / 2);
 		for (int i = 0; i <= 11; i++) {
-			Vector2 d = new Vector2(100 + _delta / 2 * Math.Min(i, 10) / 10f, 0);
+			// the fingers stop short of each other: a negative DELTA past -200 does not cross them
+			Vector2 d = new Vector2(Math.Max(1, 100 + _delta / 2 * Math.Min(i, 10) / 10f), 0);
 			TouchPhase phase = i == 0 ? TouchPhase.Began : (i == 11 ? TouchPhase.Ended : TouchPhase.Moved);
 			Host.SetTouches(new Touch[] { Finger(0, c - d, phase), Finger(1, c + d, phase) });
 			Host.Frame();

@@ -78,10 +78,13 @@ public class MenuTests : GameTest {
 
 	[Fact]
 	public void NewGameStartsInGameWithTheTutorial() {
-		StartNewGame(false);
+		session.Load(1);
+		// Box2 lies behind the slot: the tap that closes the popup does not reach it
+		Do("tap PlayButton", "tap Slot2", "wait 2");
 		Assert.True(Menu.isIngame);
 		Assert.Equal(PopupType.QuestDialog, Shown);
-		Assert.Equal("Game 1", Game.GetSaveData().name);
+		Assert.Equal("CameraMoveTarget", CameraControl.GetInstance().currentTarget.name);
+		Assert.Equal("Game 2", Game.GetSaveData().name);
 		Assert.False(On("PlayButton") || On("Fountain"));
 		Assert.False(StoreButton.gameObject.activeSelf);
 		Assert.Null(Saved());

@@ -178,6 +178,9 @@ public class WorldTests : GameTest {
 		Assert.Equal(new Vector3(-10, 8, -14), CameraAt());
 		Do("pinch 1000", "wait 2");
 		Assert.Equal(4f, CameraAt().y, 3);
+		// fingers moved together past each other's start still raise the camera
+		Do("pinch -400", "wait 2");
+		Assert.True(CameraAt().y > 6);
 	}
 
 	[Fact]
