@@ -158,11 +158,13 @@ public class ServiceTests : GameTest {
 		session.Load(1);
 		List<bool> hud = new List<bool>();
 		CrossPromoWrapper.onLockedHUD = l => hud.Add(l);
-		CrossPromo.CrossPromo.OpenBanner();
+		Do("tap CrossPromoButton");
 		Assert.False(Store.IngameStoreUI.startButtonShown);
-		CrossPromo.CrossPromo.CloseBanner();
+		Do("tap CrossPromoClose");
 		Assert.True(Store.IngameStoreUI.startButtonShown);
 		Assert.Equal(new bool[] { true, false }, hud);
+		Do("tap PlayButton");
+		Assert.DoesNotContain("CrossPromoButton", session.Screen());
 	}
 
 	[Fact]
