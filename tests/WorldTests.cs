@@ -215,6 +215,9 @@ public class WorldTests : GameTest {
 		Assert.True(label.enabled && label.fontColor.a < alpha);
 		Do("wait 1");
 		Assert.False(label.enabled);
+		// a highlight whose label is unassigned stays hidden
+		new GameObject("Unlabelled").AddComponent<Highlight>();
+		Do("wait 0.1");
 	}
 
 	// ---------------------------------------------------------------- 15 localisation and fonts

@@ -20,7 +20,9 @@ public class Highlight : MonoBehaviour {
 	public bool invertOverviewCameraAlphaMultiplier;
 
 	protected void Start() {
-		uiElement = uitext.GetComponent<UIElement>();
+		if (uitext != null) {
+			uiElement = uitext.GetComponent<UIElement>();
+		}
 		camControl = CameraControl.GetInstance();
 	}
 
@@ -77,8 +79,12 @@ public class Highlight : MonoBehaviour {
 			}
 			UpdateLabel(intensity);
 		} else {
-			uiElement.enabled = false;
-			uitext.enabled = false;
+			if (uiElement != null) {
+				uiElement.enabled = false;
+			}
+			if (uitext != null) {
+				uitext.enabled = false;
+			}
 			if (GetComponent<Renderer>() != null) {
 				GetComponent<Renderer>().enabled = false;
 			}

@@ -49,7 +49,7 @@ public class LocaManager : UnityEngine.MonoBehaviour
 		}
 		else if ( String.IsNullOrEmpty(systemLocale))
 		{
-			SetLocale(String.Empty);
+			SetLocale("en");
 		}
 		else {
 			// Android gives locales such as "de_DE"; this makes "de-de" to match the file names.
