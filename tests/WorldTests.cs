@@ -113,6 +113,9 @@ public class WorldTests : GameTest {
 		Assert.NotNull(GameObject.Find("HomeButton"));
 		Do("wait 0.6");
 		Assert.Null(GameObject.Find("HomeButton"));
+		// closed before the UI hid: the hide pending from the opening is dropped
+		Do("send IngameStore Close", "tap ShopButton", "wait 0.3", "send IngameStore Close", "wait 1");
+		Assert.NotNull(GameObject.Find("HomeButton"));
 	}
 
 	[Fact]
@@ -143,6 +146,11 @@ public class WorldTests : GameTest {
 		Do("tap PlayButton", "tap Slot1", "tap NewsCloseButton");
 		Assert.NotNull(GameObject.Find("ShopButton"));
 		Store.IngameStore.SetPurchasedForTest("full_version", "EUR", 5f);
+		// re-enabled with nothing left to buy, the button hides itself
+		GameObject shop = GameObject.Find("ShopButton");
+		shop.SetActive(false);
+		shop.SetActive(true);
+		Assert.False(shop.activeSelf);
 		Do("tap AchievementButton", "key Escape");
 		Assert.Null(GameObject.Find("ShopButton"));
 		Do("tap HomeButton");

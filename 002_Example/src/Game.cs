@@ -343,10 +343,14 @@ public class Game : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Despite the name, hides when _visible is true and unhides when false.
+	/// Despite the name, hides when _visible is true and unhides when false; does nothing when the
+	/// store's visibility changed during the delay.
 	/// </summary>
 	private IEnumerator DelayedUnhideUI(float _delay, bool _visible) {
 		yield return new WaitForSeconds(_delay);
+		if (_visible != storeVisible) {
+			yield break;
+		}
 		instance.menuController.Hide(_visible);
 		instance.animalFactory.HideAnimalNames(_visible);
 		instance.professor.HideName(_visible);

@@ -48,8 +48,8 @@ public class Gift : MonoBehaviour, IFocusHandler
 		Vector3 s = Camera.main.WorldToViewportPoint(transform.position);
 		s.x -= 0.5f;
 		s.y -= 0.5f;
-		// 1 at screen centre falling to 0 where x plus y offset reaches 0.5 in size.
-		float xy = 1f - Mathf.Clamp01( Mathf.Abs( s.x + s.y ) );
+		// 1 at screen centre falling to 0 where the sizes of the x and y offsets add up to 1.
+		float xy = 1f - Mathf.Clamp01( Mathf.Abs( s.x ) + Mathf.Abs( s.y ) );
 
 		float zoomP = 1f - camMove.GetZoomPercent() * 0.5f;
 
@@ -129,7 +129,7 @@ public class Gift : MonoBehaviour, IFocusHandler
 
 	static bool IsEaster()
 	{
-		DateTime d = DEBUG_EASTER_NOW ? new DateTime(2014, 4, 19) : DateTime.Now;
+		DateTime d = DEBUG_EASTER_NOW ? new DateTime(2017, 4, 15) : DateTime.Now;
 		
 		// Only these listed years give Easter gifts.
 		if (	EasterRange(15, 4, 2017, d)

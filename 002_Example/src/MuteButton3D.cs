@@ -47,8 +47,7 @@ public class MuteButton3D : MonoBehaviour, IFocusHandler
 	{
 		soundOn = _enabled;
 		
-		// sound is started without a null check but only stopped after one.
-		if (_enabled)
+		if (_enabled && sound != null)
 			sound.Play();
 		else if (sound != null)
 			sound.Stop();

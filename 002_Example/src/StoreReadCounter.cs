@@ -44,10 +44,11 @@ public class StoreReadCounter : MonoBehaviour
 	public void UpdateCounterValue()
 	{
 		int c = IngameStore.numItemsAvailable;
-		// Unchanged count means no redraw and no new coroutine, so the minute refresh chain stops
-		// here.
-		if (c == count)
+		// Unchanged count means no redraw, only the next recheck a minute later.
+		if (c == count) {
+			StartCoroutine(UpdateAfterMinute());
 			return;
+		}
 		
 		count = c;
 		
