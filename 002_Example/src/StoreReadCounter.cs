@@ -44,19 +44,17 @@ public class StoreReadCounter : MonoBehaviour
 	public void UpdateCounterValue()
 	{
 		int c = IngameStore.numItemsAvailable;
-		// Unchanged count means no redraw, only the next recheck a minute later.
-		if (c == count) {
-			StartCoroutine(UpdateAfterMinute());
+		// Rechecks a minute later, since the count can change without an event.
+		StartCoroutine(UpdateAfterMinute());
+		// Unchanged count means no redraw.
+		if (c == count)
 			return;
-		}
 		
 		count = c;
 		
 		txt.SetText(count.ToString());
 		SetVisible( (count > 0) );
 		Debug.Log("StoreReadCounter: UpdateCounterValue");
-		// Rechecks a minute later, since the count can change without an event.
-		StartCoroutine(UpdateAfterMinute());
 	}
 	
 	protected void SetVisible(bool _visible)
