@@ -74,19 +74,19 @@ public class RewardedVideos : MonoBehaviour
         instance.ShowButton(false);
         check = false;
         
-        // With fullVersion the reward costs 2 stars instead of a video; below 2 stars only a
-        // notice is shown.
+        // With fullVersion the reward costs requiredStarsForGroom stars instead of a video; below
+        // that only a notice is shown.
         if (Store.IngameStore.fullVersion) {
-            if (Game.GetSaveData().stars >= 2) {
+            if (Game.GetSaveData().stars >= Game.requiredStarsForGroom) {
                 Game.GetMenuController().ShowPopup(PopupType.RewardedVideo, PopupBehavior.SkipIfAlreadyPresent);
                 Popup p = Game.GetMenuController().GetPopup();
                 UITextField t = p.GetComponentInChildren<UITextField>();
-                t.SetText(LocaManager.GetString("REQUEST_GROOM").Replace("%STARS%", 2.ToString()));
+                t.SetText(LocaManager.GetString("REQUEST_GROOM").Replace("%STARS%", Game.requiredStarsForGroom.ToString()));
             } else {
                 Game.GetMenuController().ShowPopup(PopupType.NotifyLowStars, PopupBehavior.SkipIfAlreadyPresent);
                 Popup p = Game.GetMenuController().GetPopup();
                 UITextField t = p.GetComponentInChildren<UITextField>();
-                t.SetText(LocaManager.GetString("REQUEST_GROOM_IMPOSSIBLE").Replace("%STARS%", 2.ToString()));
+                t.SetText(LocaManager.GetString("REQUEST_GROOM_IMPOSSIBLE").Replace("%STARS%", Game.requiredStarsForGroom.ToString()));
             }
             return;
         }
@@ -105,7 +105,7 @@ public class RewardedVideos : MonoBehaviour
             // Stars are taken after OnReward runs, and only in the fullVersion path.
             if (Store.IngameStore.fullVersion) {
                 OnReward();
-                Game.GetSaveData().stars -= 2;
+                Game.GetSaveData().stars -= Game.requiredStarsForGroom;
                 Game.Save();
             } else {
                 
