@@ -20,7 +20,7 @@ public class AdScrollableList : MonoBehaviour {
 	/// makes a row from the prefab under the list, below the rows already there.
 	/// </summary>
 	public ScrollableListElement AddElement(ScrollableListElement _prefab) {
-		ScrollableListElement e = (ScrollableListElement)Instantiate(_prefab);
+		ScrollableListElement e = Instantiate(_prefab);
 		e.transform.parent = transform;
 		e.SetOffset(new Vector2(0, -rowHeight * elements.Count));
 		elements.Add(e);

@@ -36,7 +36,7 @@ public class OptionsMenuUI : MonoBehaviour
 			}
 			else
 			{
-				((RectTransform)objStartButton.transform).position = new Vector3( posStartButton.x, posStartButton.y-( (1-counterStartButton/timeFadeStartButton))*200 , posStartButton.z);
+				objStartButton.transform.position = new Vector3( posStartButton.x, posStartButton.y-( (1-counterStartButton/timeFadeStartButton))*200 , posStartButton.z);
 			}
 		}
 		else if ( state == OptionsMenu.State.start && counterStartButton < timeFadeStartButton)
@@ -48,7 +48,7 @@ public class OptionsMenuUI : MonoBehaviour
 			{
 				counterStartButton = timeFadeStartButton;
 			}
-			((RectTransform)objStartButton.transform).position = new Vector3( posStartButton.x, posStartButton.y-( (1-counterStartButton/timeFadeStartButton))*200 , posStartButton.z);
+			objStartButton.transform.position = new Vector3( posStartButton.x, posStartButton.y-( (1-counterStartButton/timeFadeStartButton))*200 , posStartButton.z);
 		}
 	}
 
@@ -59,7 +59,7 @@ public class OptionsMenuUI : MonoBehaviour
 		objStartButton.SetActive(false);
 		// Stores the layout position once; every later frame offsets from this value, so Init must
 		// run before any SetState.
-		posStartButton = ((RectTransform)objStartButton.transform).position;
+		posStartButton = objStartButton.transform.position;
 
 		objVersion.GetComponent<Text>().text = "v"+Application.version;
 	}

@@ -14,7 +14,7 @@ public class UIBlockingRect : UIElement {
 				continue;
 			}
 			Rect screenRect = r.GetScreenRect();
-			if (mouse && screenRect.Contains((Vector2)Input.mousePosition)) {
+			if (mouse && screenRect.Contains(Input.mousePosition)) {
 				return true;
 			}
 			foreach (Touch t in Input.touches) {

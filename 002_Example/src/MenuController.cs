@@ -39,7 +39,7 @@ public class MenuController : MonoBehaviour {
     public void OnUpdateMenu(EventInfo _info) {
         GameObject caller = _info.caller.gameObject;
         // Buttons are matched by GameObject name, so a renamed button falls to the default case.
-        switch("" + caller.name) {
+        switch(caller.name) {
         // main menu
         case "PlayButton":
             ShowPopup(PopupType.LoadAndSave);
@@ -96,7 +96,7 @@ public class MenuController : MonoBehaviour {
 
         this.ResetAnimation(this.inventory);
 
-        base.gameObject.SetActive(true);
+        gameObject.SetActive(true);
         this.musicTheme.FadeOut();
     }
 
@@ -213,7 +213,7 @@ public class MenuController : MonoBehaviour {
         // Inventory and camera drags are ended so nothing keeps moving under the new popup.
         Inventory.StopDrag();
 
-        GameObject obj = GameObject.Instantiate(popupPrefab.gameObject) as GameObject;
+        GameObject obj = GameObject.Instantiate(popupPrefab.gameObject);
         this.popup = obj.GetComponent<Popup>();
         // Kept under uiPopups, so Hide toggles it apart from uiMenu and uiIngame.
         this.popup.gameObject.transform.parent = uiPopups.transform;

@@ -12,7 +12,7 @@ public class Popup : MonoBehaviour {
     public bool hideIngameMenuWhenOpen;
 
     public void DisableBlockingRects() {
-        UIBlockingRect[] rects = base.gameObject.GetComponentsInChildren<UIBlockingRect>();
+        UIBlockingRect[] rects = gameObject.GetComponentsInChildren<UIBlockingRect>();
         for(int i = 0; i < rects.Length; i++) {
             rects[i].enabled = false;
         }
