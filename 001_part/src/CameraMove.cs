@@ -254,8 +254,7 @@ public class CameraMove : MonoBehaviour, IFocusHandler {
         Transform t = camControl.moveTarget.gameObject.transform;
 		// For example, with heights 4 to 13, y = 8.5 gives 0.5. The result can fall outside 0..1
 		// before ApplyDelta clamps the height.
-		float percent = (t.position.y - minHeight) / (maxHeight - minHeight);
-        return percent;
+		return (t.position.y - minHeight) / (maxHeight - minHeight);
     }
 	
 	public float GetZoomPercent(){

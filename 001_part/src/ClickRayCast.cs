@@ -79,8 +79,7 @@ public class ClickRayCast : MonoBehaviour {
 		if (isHit) {
 			GameObject hitObj = hitInfo.collider.gameObject;
 			if (hitObj != null) {
-				GameObject ret = hitObj.transform.parent.gameObject;
-				return ret;
+				return hitObj.transform.parent.gameObject;
 			}
 		}
 		return null;

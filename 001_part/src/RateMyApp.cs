@@ -51,9 +51,8 @@ public class RateMyApp : MonoBehaviour
 
     public void ShowReviewPopup( string _receiverObjectName)
 	{
-		string url = "error";
 		// Always builds the Google Play URL for the free package, whatever the platform.
-		url = urlGoogle+ appIdFreeGoogle;
+		string url = urlGoogle+ appIdFreeGoogle;
 
 		Debug.Log("rate my app urL: "+url);
 

@@ -246,7 +246,6 @@ public class Game : MonoBehaviour {
 		}
 		Debug.Log("time for calculating game progress: "+watch.ElapsedMilliseconds+"ms");
 		watch.Stop();
-		watch = null;
 		return limit;
 	}
 
@@ -290,7 +289,7 @@ public class Game : MonoBehaviour {
 	public void OnContentUnlocked(string _productId) {
 
 		// The product id is passed as the animal type to create.
-		Animal animal = instance.animalFactory.CreateRandomAnimalByType(_productId, true);
+		instance.animalFactory.CreateRandomAnimalByType(_productId, true);
 	}
 
 	private void ShowNews() {

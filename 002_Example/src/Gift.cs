@@ -77,7 +77,6 @@ public class Gift : MonoBehaviour, IFocusHandler
 		List<int> ids = new List<int>(save.giftIds);
 		ids.Add(id);
 		save.giftIds = ids.ToArray();
-		ids = null;
 		
 		Game.Save();
 		
