@@ -42,9 +42,9 @@ public class ClickRayCast : MonoBehaviour {
 			return;
 		}
 		// click finger is moved too far, no action
-		Vector2 dt = fingerPos - downScreenPos;
+		Vector2 delta = fingerPos - downScreenPos;
 		float maxDist = Screen.width / 1024f * MAX_MOVE_DIST;
-		if (dt.sqrMagnitude > maxDist * maxDist) {
+		if (delta.sqrMagnitude > maxDist * maxDist) {
 			return;
 		}
 		GameObject obj = GetObjectUnderPoint(fingerPos.x, fingerPos.y);

@@ -60,9 +60,9 @@ public class Highlight : MonoBehaviour {
 		}
 		
 		intensity = Mathf.Clamp01(intensity);
-		float clampedIntensity = intensity*intensity;
+		float alpha = intensity*intensity;
 		// set visible, also for alpha < 0, skip single frame in which alpha still 0
-		if (clampedIntensity > 0.1337f) {
+		if (alpha > 0.1337f) {
 			SetVisible(true);
 		} else {
 			SetVisible(false);

@@ -41,10 +41,10 @@ public class OnlineTester : MonoBehaviour {
 
     void CheckOnline(bool _callbacks)
     {
-        bool o = online;
+        bool wasOnline = online;
         online = !(UnityEngine.NetworkReachability.NotReachable == Application.internetReachability);
 
-        if (o != online)
+        if (wasOnline != online)
         {
             Debug.Log(online ? "OnlineTester: now online" : "OnlineTester: now offline");
 

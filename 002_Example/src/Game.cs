@@ -235,18 +235,18 @@ public class Game : MonoBehaviour {
 
 		// collect highscore from all saveslots
 		SaveGameSlot[] slots = instance.saveGameListPrefab.slots;
-		int limit = 0;
+		int highscore = 0;
 		for (int i=0; i<slots.Length; i++) {
 			SaveData sd = (SaveData)SaveGameManager.LoadSaveGame(slots[i].fileName, typeof(SaveData));
 			int count = GetTotalStarsIncludingSpent(sd);
 			Debug.Log("stars for save slot "+i+": "+count);
-			if (count > limit) {
-				limit = count;
+			if (count > highscore) {
+				highscore = count;
 			}
 		}
 		Debug.Log("time for calculating game progress: "+watch.ElapsedMilliseconds+"ms");
 		watch.Stop();
-		return limit;
+		return highscore;
 	}
 
 	private static int GetTotalStarsIncludingSpent(SaveData _sd)

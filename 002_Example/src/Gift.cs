@@ -22,7 +22,7 @@ public class Gift : MonoBehaviour, IFocusHandler
 	public Transform	modelNormal;
 	public Transform	modelCollected;
 	
-	ParticleSystem		p;
+	ParticleSystem		particles;
 	Collider			coll;
 
 	void Start()
@@ -33,7 +33,7 @@ public class Gift : MonoBehaviour, IFocusHandler
 		
 		Gift.gifts.Add(this);
 		
-		p = GetComponentInChildren<ParticleSystem>();
+		particles = GetComponentInChildren<ParticleSystem>();
 		coll = GetComponentInChildren<Collider>();
 		
 		// Hidden until UpdateGifts decides the season.
@@ -54,7 +54,7 @@ public class Gift : MonoBehaviour, IFocusHandler
 		float zoomP = 1f - camMove.GetZoomPercent() * 0.5f;
 
 		// Peak 20 per second at centre unzoomed; at full zoom multiplied by 0.25, giving 5.
-		p.emissionRate = Mathf.Pow(xy, 4) * zoomP * zoomP * 20f;
+		particles.emissionRate = Mathf.Pow(xy, 4) * zoomP * zoomP * 20f;
 	}
 
 

@@ -36,7 +36,7 @@ public class MuteButton3D : MonoBehaviour, IFocusHandler
 	{
 		FocusManager.ReleaseFocus(this);
 
-		DisalbeAllOthers ();
+		DisableAllOthers ();
 
 		SetEnabled(!soundOn);
 
@@ -60,7 +60,7 @@ public class MuteButton3D : MonoBehaviour, IFocusHandler
 		}
 	}
 
-	void DisalbeAllOthers ()
+	void DisableAllOthers ()
 	{
 		MuteButton3D[] others = (MuteButton3D[]) FindObjectsOfType(typeof(MuteButton3D));
 		

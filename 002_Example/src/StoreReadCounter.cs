@@ -62,9 +62,9 @@ public class StoreReadCounter : MonoBehaviour
 		bg.enabled = _visible;
 		bg.GetComponent<GUITexture>().enabled = _visible;
 		txt.enabled = _visible;
-		GUIText i = txt.GetComponent<GUIText>();
-		if (i != null) {
-			i.enabled = _visible;
+		GUIText guiText = txt.GetComponent<GUIText>();
+		if (guiText != null) {
+			guiText.enabled = _visible;
 		}
 		txt.gameObject.SetActive(_visible);
 	}
